@@ -1,0 +1,2 @@
+// Stand-in for the outside tweening library: MovingMessgae imports the namespace and calls nothing in it.
+namespace DG.Tweening { }
