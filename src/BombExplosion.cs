@@ -12,12 +12,13 @@ public class BombExplosion : MonoBehaviour
     public Text PrgText;
     bool TimeTicking;
     public int TotalTime;
-    int counterTime;
+    float counterTime;
 
     // Start is called before the first frame update
     void Start()
     {
         counterTime = TotalTime;
+        TimeTicking = true;
         StartCoroutine(explodeCor());
     }
 
@@ -28,14 +29,14 @@ public class BombExplosion : MonoBehaviour
         {
             if (counterTime >= 0)
             {
-                counterTime -= (int)Time.deltaTime;
+                counterTime -= Time.deltaTime;
             }
             else
             {
                 TimeTicking = true;
                 counterTime = 0;
             }
-            PrgText.text = "" + counterTime;
+            PrgText.text = "" + Mathf.CeilToInt(counterTime);
         }
         
         

@@ -141,7 +141,7 @@ public class GameManager : MonoBehaviour
         Time.timeScale = 0.00001f;
         LevelFailedBg.SetActive(true);
         SoundManager.Instance.PlayBG(SoundManager.Instance.LevelFail,0.5f);
-        yield return new WaitForSeconds(1.5f);
+        yield return new WaitForSecondsRealtime(1.5f);
         AdsManager.Instance.ShowLevelFailedAds();
         AdsManager.Instance.ShowAdmobSmallBannerTopLeft();
         AdsManager.Instance.ShowAdmobSmallBannerTopRight();
