@@ -254,7 +254,6 @@ namespace UnityEngine
             public MonoBehaviour Owner;
             public IEnumerator Body;
             public double Due;
-            public bool Real;
         }
 
         internal static readonly List<Routine> routines = new List<Routine>();
@@ -274,7 +273,6 @@ namespace UnityEngine
                 routines.Remove(r);
                 return;
             }
-            r.Real = r.Body.Current is WaitForSecondsRealtime;
             r.Due = r.Body.Current switch
             {
                 WaitForSeconds w => Time.now + w.seconds,
@@ -310,7 +308,7 @@ namespace UnityEngine
             foreach (var r in routines.ToArray())
             {
                 if (!r.Owner.gameObject.activeInHierarchy) routines.Remove(r);
-                else if ((r.Real ? Time.realNow : Time.now) >= r.Due - 1e-6 && routines.Contains(r)) Advance(r);
+                else if ((r.Body.Current is WaitForSecondsRealtime ? Time.realNow : Time.now) >= r.Due - 1e-6 && routines.Contains(r)) Advance(r);
             }
             SceneManagement.SceneManager.Finish();
         }
