@@ -41,7 +41,9 @@ public class BlinkingArrow : MonoBehaviour
 
 
         }
-        // Restarts itself, so the sweep repeats while this object is active.
+        // Darkens the last segment and restarts itself, so the sweep repeats while this object is
+        // active.
+        Rend[Rend.Length - 1].material = Arrowmat[0];
         StartCoroutine(BlinkArrow());
     
     }

@@ -23,7 +23,8 @@ public class CompleteTrigger : MonoBehaviour
 
     /// <summary>
     /// Only the Player tag counts, and only while CheckAllFinished is false. Entering hides the
-    /// first child and completes the level at once.
+    /// first child, completes the level at once and sets CheckAllFinished, so later entries do
+    /// nothing.
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
@@ -32,7 +33,7 @@ public class CompleteTrigger : MonoBehaviour
             Debug.Log("LevelCompleted");
             transform.GetChild(0).gameObject.SetActive(false);
             GameManager.Instance.OnLevelComplete();
-            CheckAllFinished = false;
+            CheckAllFinished = true;
         }
     }
 

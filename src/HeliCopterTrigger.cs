@@ -26,8 +26,9 @@ public class HeliCopterTrigger : MonoBehaviour
     }
 
     /// <summary>
-    /// The sequence starts only while both the Player and Prisoner flags are set. Each exit clears
-    /// its own flag.
+    /// The sequence starts only while both the Player and Prisoner flags are set. Starting clears
+    /// the Prisoner flag, as the prisoner has boarded, so it runs once. Each exit clears its own
+    /// flag.
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
@@ -43,6 +44,7 @@ public class HeliCopterTrigger : MonoBehaviour
         if(PrisonerEntered && PlayerEntered)
         {
             StartCoroutine(winningCor());
+            PrisonerEntered = false;
         }
     }
 

@@ -67,6 +67,7 @@ public class InstructionSystem : MonoBehaviour
         // Time stays nearly frozen until OkObj sets it back to 1.
         Time.timeScale = 0.0000001f;
         printObj = true;
+        StopAllCoroutines();
         StartCoroutine(ObjCor(Str));
     }
     /// <summary>

@@ -123,6 +123,8 @@ namespace UnityEngine
         public void StopCoroutine(string methodName) =>
             Engine.routines.RemoveAll(r => r.Owner == this && r.Body.GetType().Name.StartsWith("<" + methodName + ">"));
 
+        public void StopAllCoroutines() => Engine.routines.RemoveAll(r => r.Owner == this);
+
         public void Invoke(string methodName, float time) => StartCoroutine(Later(methodName, time));
 
         IEnumerator Later(string methodName, float time)

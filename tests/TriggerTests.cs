@@ -122,6 +122,9 @@ public class TriggerTests : GameTest
         Assert.True(heli.ObjToOn[0].activeSelf && heli.LastCamera.activeSelf && heli.lastEnemies.activeSelf);
         Assert.False(heli.ObjToOff[0].activeSelf);
         Assert.Equal("G", Message);
+        heli.gameObject.SendMessage("OnTriggerExit", Scenes.Player);
+        Enter(heli, Scenes.Player);
+        Enter(heli, Scenes.Add<Collider>("Enemy"));
         InstructionSystem.instance.OkObj();
         Scenes.Run(5.9f);
         Assert.False(mover.move);
@@ -132,6 +135,7 @@ public class TriggerTests : GameTest
         Assert.False(game.LevelCompletedBg.activeSelf);
         Scenes.Run(0.2f);
         Assert.True(game.LevelCompletedBg.activeSelf);
+        Assert.Equal(1, Count("ShowLevelPauseCompleteQuitAds(levelcomplete)"));
     }
 
     [Fact]
