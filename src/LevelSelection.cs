@@ -126,7 +126,6 @@ public class LevelSelection : MonoBehaviour
 
     public void OtherGameLink()
     {
-        string linkToOtherGame = "https://play.google.com/store/apps/details?id="+"com.example.othergame";
-        Application.OpenURL(linkToOtherGame);
+        Application.OpenURL("https://play.google.com/store/apps/details?id="+"com.example.othergame");
     }
 }

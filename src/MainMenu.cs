@@ -78,18 +78,15 @@ public class MainMenu : MonoBehaviour
 
 
             case "RateUs":
-                string myApp1 = "https://play.google.com/store/apps/details?id="+ "com.example.thisgame";
-                Application.OpenURL(myApp1);
+                Application.OpenURL("https://play.google.com/store/apps/details?id="+ "com.example.thisgame");
                 break;
 
             case "MoreApps":
-                string myApp2 = "https://play.google.com/store/apps/developer?id=Example+Studio";
-                Application.OpenURL(myApp2);
+                Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Studio");
                 break;
 
             case "Link1":
-                string myApp3 = "https://play.google.com/store/apps/details?id=com.example.linkedgame";
-                Application.OpenURL(myApp3);
+                Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.linkedgame");
                 break;
 
             case "Quit":
