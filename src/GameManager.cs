@@ -242,11 +242,11 @@ public class GameManager : MonoBehaviour
     public void GPcoinsMethod(int coins)
     {
         CoinsManager.Instance.AddCoins(coins);
-        Text levelscore = Instantiate(GPCoinsText, Vector3.zero, Quaternion.identity);
+        Text coinsPopup = Instantiate(GPCoinsText, Vector3.zero, Quaternion.identity);
         // Passing false keeps the prefab's local layout under the canvas instead of its world
         // position.
-        levelscore.transform.SetParent(ScoreCanvas.transform,false);
-        levelscore.text = "+"+coins;
+        coinsPopup.transform.SetParent(ScoreCanvas.transform,false);
+        coinsPopup.text = "+"+coins;
         levelScore += coins;
     }
 }
